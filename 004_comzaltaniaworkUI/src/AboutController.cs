@@ -25,6 +25,14 @@ namespace com.zaltania.work.UI
 
         #region 方法
 
+        #region 查
+        public ActionResult SearchList()
+        {
+            int code = 0;
+            return Json(new { code, data = bll.SearchList() }, JsonRequestBehavior.AllowGet);
+        }
+        #endregion
+
         #region 占位 - 视图
         public ActionResult AddView()
         {
@@ -60,8 +68,8 @@ namespace com.zaltania.work.UI
                 model.Savetime = DateTime.Now;
                 #endregion
                 #region 获取ip地址
-                string ip = HttpContext.Current.Request.UserHostAddress;
-                HttpCookie ck = HttpContext.Current.Request.Cookies.Get(CookieAdmin);
+                string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
+                HttpCookie ck = System.Web.HttpContext.Current.Request.Cookies.Get(CookieAdmin);
                 int id = int.Parse(ck.Value);
                 string username = userBLL.SearchList(m => m.Id == id).FirstOrDefault().UserName;
                 #endregion
@@ -97,9 +105,9 @@ namespace com.zaltania.work.UI
                 uinfo.Detail = det[i];
                 bll.Update(uinfo);
             }
-            HttpCookie ck = HttpContext.Current.Request.Cookies.Get(CookieAdmin);
+            HttpCookie ck = System.Web.HttpContext.Current.Request.Cookies.Get(CookieAdmin);
             int logid = int.Parse(ck.Value);
-            string ip = HttpContext.Current.Request.UserHostAddress;
+            string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             string username = userBLL.SearchList(m => m.Id == logid).FirstOrDefault().UserName;
             logCtrl.doAdminLog(username, ip, "About Update Id" + string.Join(",", ids), result);
             return Json(new { result = 0, detail = result });
@@ -131,10 +139,10 @@ namespace com.zaltania.work.UI
                 }
             }
             #endregion
-            HttpCookie ck = HttpContext.Current.Request.Cookies.Get(CookieAdmin);
+            HttpCookie ck = System.Web.HttpContext.Current.Request.Cookies.Get(CookieAdmin);
 
             int logid = int.Parse(ck.Value);
-            string ip = HttpContext.Current.Request.UserHostAddress;
+            string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             string username = userBLL.SearchList(m => m.Id == logid).FirstOrDefault().UserName;
             result = result == "" ? "删除成功" : result;
             logCtrl.doAdminLog(username, ip, "About Del Id:" + string.Join(",", ids), result);

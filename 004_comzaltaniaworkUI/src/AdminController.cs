@@ -30,7 +30,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult UserInfo()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var userinfo = userInfoBLL.SearchList(x => x.Id == id).FirstOrDefault();
             ViewData["gamecount"] = cardInfoBLL.GetCount(x => x.UserId == userinfo.Id);
             ViewData["mealcount"] = mealInfoBLL.GetCount(x => x.UserId == userinfo.Id);
@@ -40,11 +40,21 @@ namespace com.zaltania.work.UI
         }
 
         /// <summary>
+        /// 修改密码
+        /// </summary>
+        public ActionResult ChangePassWord()
+        {
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
+            ViewData.Model = userInfoBLL.SearchList(x => x.Id == id).FirstOrDefault();
+            return View();
+        }
+
+        /// <summary>
         /// 获取权限
         /// </summary>
         public List<Powers> GetPowers()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var user = userInfoBLL.SearchList(x => x.Id == id).FirstOrDefault();
             var powers = new List<Powers>();
             powers.Add(new Powers()
@@ -93,7 +103,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult ItemList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
 
             var user = userInfoBLL.SearchList(x => x.Id == id).FirstOrDefault();
 
@@ -110,7 +120,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult TypeList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var user = userInfoBLL.SearchList(x => x.Id == id).FirstOrDefault();
 
             if (user.State != 1)
@@ -126,7 +136,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult MealList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var ids = userGameBLL.SearchList(x => x.UserID == id).Select(x => x.GameID).ToList();
             ViewData.Model = gamezoneBLL.SearchList().Where(x => ids.Contains(x.Id)).ToList();
             return View();
@@ -155,7 +165,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult GameList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var user= userInfoBLL.SearchList(x=>x.Id==id).FirstOrDefault();
             if (user.State != 1)
             {
@@ -169,7 +179,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult CardList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var ids = userGameBLL.SearchList(x => x.UserID == id).Select(x => x.GameID).ToList();
             ViewData.Model = gamezoneBLL.SearchList().Where(x => ids.Contains(x.Id)).ToList();
             return View();
@@ -180,7 +190,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult AboutList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var user= userInfoBLL.SearchList(x=>x.Id==id).FirstOrDefault();
             if (user.State != 1)
             {
@@ -201,7 +211,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult UserList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var user= userInfoBLL.SearchList(x=>x.Id==id).FirstOrDefault();
             if (user.State != 1)
             {
@@ -214,7 +224,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult AdminList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var user= userInfoBLL.SearchList(x=>x.Id==id).FirstOrDefault();
             if (user.State != 1)
             {
@@ -228,7 +238,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public ActionResult BlackList()
         {
-            var id = int.Parse(HttpContext.Request.Cookies.Get("id").Value);
+            var id = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             var user= userInfoBLL.SearchList(x=>x.Id==id).FirstOrDefault();
             if (user.State != 1)
             {

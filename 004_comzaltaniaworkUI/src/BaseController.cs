@@ -12,6 +12,9 @@ namespace com.zaltania.work.UI
     public class BaseController : Controller
     {
         private readonly UtilHelper um = new UtilHelper();
+        //登录用户Id所在的cookie
+        protected const string COOKIE_NAME = "loginuser";
+        protected const string CookieAdmin = COOKIE_NAME;
         protected override void OnActionExecuting(ActionExecutingContext filterContext)
         {
             try

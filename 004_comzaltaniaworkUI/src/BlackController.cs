@@ -27,7 +27,7 @@ namespace com.zaltania.work.UI
         {
             int Uid = int.Parse(System.Web.HttpContext.Current.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = smUserInfo.SearchList(u => u.Id == Uid).FirstOrDefault();
-            string result = "成功";
+            string result = userInfo.State == 1 ? "成功" : "失败";
             if (userInfo.State == 1)
             {
                 if (smBlack.GetCount(b => b.UId == uid) == 0)

@@ -38,7 +38,7 @@ namespace com.zaltania.work.UI
         public ActionResult Insert(string gameid, int times, int num, String detail, int mealId)
         {
             int userId;
-            int.TryParse(System.Web.HttpContext.Current.Request.Cookies.Get("userId").Value, out userId);
+            int.TryParse(System.Web.HttpContext.Current.Request.Cookies.Get("loginuser").Value, out userId);
             var user = userBLL.SearchList(m => m.Id == userId).FirstOrDefault();
             var meal = mealBLL.SearchList(m => m.Id == mealId && m.UserId == userId).FirstOrDefault();
             var game = gameBLL.SearchList(m => m.CnName == gameid).FirstOrDefault();
@@ -162,7 +162,7 @@ namespace com.zaltania.work.UI
         /// <returns>ActionResult</returns>  
         public ActionResult Del(int[] ids)
         {
-            int userId = int.Parse(System.Web.HttpContext.Current.Request.Cookies.Get("userId").Value);
+            int userId = int.Parse(System.Web.HttpContext.Current.Request.Cookies.Get("loginuser").Value);
             var curruser = userBLL.SearchList(m => m.Id == userId).FirstOrDefault();
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             string warnMsg = "";

@@ -18,12 +18,21 @@ namespace com.zaltania.work.UI
 
         private readonly  com.zaltania.work.BLL.UserGameBLL usergamebll = new com.zaltania.work.BLL.UserGameBLL();
 
+        /// <summary>
+        /// 产品列表
+        /// </summary>
+        public ActionResult SearchList()
+        {
+            int code = 0;
+            return Json(new { code, data = bll.SearchList() }, JsonRequestBehavior.AllowGet);
+        }
+
         public ActionResult Insert(string name, string url)
         {
             int id = int.Parse(HttpContext.Request.Cookies.Get(COOKIE_NAME).Value);
             com.zaltania.work.Model.UserInfo user = userbll.SearchList(p => p.Id == id).FirstOrDefault();
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
-            string res = "操作成功！";
+            string res = user.State == 1 ? "操作成功！" : "操作失败！";
             if (user.State == 1)
             {
                 if (bll.GetCount(p => p.CnName == name) == 0)
@@ -63,7 +72,7 @@ namespace com.zaltania.work.UI
             com.zaltania.work.Model.UserInfo user = userbll.SearchList(p => p.Id == uid).FirstOrDefault();
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             var model = bll.SearchList(p => p.Id == id).FirstOrDefault();
-            string res = "操作成功！";
+            string res = user.State == 1 ? "操作成功！" : "操作失败！";
             if (user.State == 1)
             {
                 if (model.CnName != name || model.Url !=url )

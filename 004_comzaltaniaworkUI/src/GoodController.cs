@@ -15,7 +15,7 @@ namespace com.zaltania.work.UI
 
         public ActionResult Del(int[] ids)
         {
-            int uId = int.Parse(System.Web.HttpContext.Current.Request.Cookies["uId"].Value);
+            int uId = int.Parse(System.Web.HttpContext.Current.Request.Cookies["loginuser"].Value);
             Model.UserInfo user = userBLL.SearchList(t => t.Id == uId).FirstOrDefault();
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             string description = "False operation";

@@ -22,7 +22,7 @@ namespace com.zaltania.work.UI
 
         public ActionResult Insert(int game, int type, string names)
         {
-            int uId = int.Parse(System.Web.HttpContext.Current.Request.Cookies["uId"].Value);
+            int uId = int.Parse(System.Web.HttpContext.Current.Request.Cookies["loginuser"].Value);
             Model.UserInfo user = userBLL.SearchList(t => t.Id == uId).FirstOrDefault();
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             string description = "False operation";
@@ -61,7 +61,7 @@ namespace com.zaltania.work.UI
 
         public ActionResult Update(int[] ids, string[] name, float[] price, string[] cnname, double[] maxvalue, double[] onevalue)
         {
-            int uId = int.Parse(System.Web.HttpContext.Current.Request.Cookies["uId"].Value);
+            int uId = int.Parse(System.Web.HttpContext.Current.Request.Cookies["loginuser"].Value);
             Model.UserInfo user = userBLL.SearchList(t => t.Id == uId).FirstOrDefault();
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             string description = "False operation";
@@ -93,7 +93,7 @@ namespace com.zaltania.work.UI
 
         public ActionResult Del(int[] ids)
         {
-            int uId = int.Parse(System.Web.HttpContext.Current.Request.Cookies["uId"].Value);
+            int uId = int.Parse(System.Web.HttpContext.Current.Request.Cookies["loginuser"].Value);
             Model.UserInfo user = userBLL.SearchList(t => t.Id == uId).FirstOrDefault();
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             string description = "False operation";

@@ -21,6 +21,11 @@ namespace com.zaltania.work.UI
     url: "About/{Action}",
     defaults: new { controller = "About", Action = "SearchList", id = UrlParameter.Optional }
     );
+            routes.MapRoute(
+    name: "Default",
+    url: "{controller}/{action}/{id}",
+    defaults: new { controller = "Admin", action = "Index", id = UrlParameter.Optional }
+    );
         }
     }
 }

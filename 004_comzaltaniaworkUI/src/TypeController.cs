@@ -17,7 +17,7 @@ namespace com.zaltania.work.UI
 
         public ActionResult AddView()
         {
-            int adminId = int.Parse(HttpContext.Request.Cookies["adminuserid"].Value);
+            int adminId = int.Parse(HttpContext.Request.Cookies["loginuser"].Value);
             UserInfo info = userInfoBLL.SearchList(o => o.Id == adminId).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             if (info.State == 1)
@@ -43,7 +43,7 @@ namespace com.zaltania.work.UI
 
         public ActionResult Insert(int game, string name, int type)
         {
-            int adminId = int.Parse(HttpContext.Request.Cookies["adminuserid"].Value);
+            int adminId = int.Parse(HttpContext.Request.Cookies["loginuser"].Value);
 
             UserInfo info = userInfoBLL.SearchList(o => o.Id == adminId).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
@@ -78,7 +78,7 @@ namespace com.zaltania.work.UI
 
         public ActionResult Update(int[] ids, string[] cnname)
         {
-            int adminId = int.Parse(HttpContext.Request.Cookies["adminuserid"].Value);
+            int adminId = int.Parse(HttpContext.Request.Cookies["loginuser"].Value);
 
             UserInfo info = userInfoBLL.SearchList(o => o.Id == adminId).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
@@ -107,7 +107,7 @@ namespace com.zaltania.work.UI
 
         public ActionResult Del(int[] ids)
         {
-            int adminId = int.Parse(HttpContext.Request.Cookies["adminuserid"].Value);
+            int adminId = int.Parse(HttpContext.Request.Cookies["loginuser"].Value);
 
             UserInfo info = userInfoBLL.SearchList(o => o.Id == adminId).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;

@@ -27,7 +27,7 @@ namespace com.zaltania.work.UI
         public ActionResult AddView()
         {
             // 获取当前用户信息
-            int uid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int uid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = userBLL.SearchList((u => u.Id == uid)).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             if (userInfo.State == 1)
@@ -42,7 +42,7 @@ namespace com.zaltania.work.UI
         {
 
             //通过cookie获取用户信息
-            int uid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int uid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = userBLL.SearchList((u => u.Id == uid)).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             if (userInfo.State != 1 )
@@ -57,7 +57,7 @@ namespace com.zaltania.work.UI
         /// </summary>
         public string UpdateX(int uid,string password,string email)
         {
-            int cid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int cid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
 
             if (cid == uid)
             {
@@ -79,7 +79,7 @@ namespace com.zaltania.work.UI
         public ActionResult Update(string data)
         {
             //通过cookie获取用户信息
-            int uid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int uid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = userBLL.SearchList((u => u.Id == uid)).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             if (userInfo.State == 1)
@@ -123,7 +123,7 @@ namespace com.zaltania.work.UI
         public ActionResult Insert(string data)
         {
             //通过cookie获取用户信息
-            int uid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int uid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = userBLL.SearchList((u => u.Id == uid)).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             if (userInfo.State == 1)
@@ -173,7 +173,7 @@ namespace com.zaltania.work.UI
         public ActionResult Gift(int [] ids,int num)
         {
             //通过cookie获取用户信息
-            int uid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int uid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = userBLL.SearchList((u => u.Id == uid)).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             string errlog = "0";
@@ -238,7 +238,7 @@ namespace com.zaltania.work.UI
         public ActionResult Ban(int[] ids)
         {
             //通过cookie获取用户信息
-            int uid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int uid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = userBLL.SearchList((u => u.Id == uid)).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             string errlog = "0";
@@ -266,7 +266,7 @@ namespace com.zaltania.work.UI
         public ActionResult Destroy(string url)
         {
             //通过cookie获取用户信息
-            int uid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int uid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = userBLL.SearchList((u => u.Id == uid)).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             string[] removeList = url.Split('\n');
@@ -288,7 +288,7 @@ namespace com.zaltania.work.UI
         public ActionResult Del(int[] ids)
         {
             //通过cookie获取用户信息
-            int uid = int.Parse(HttpContext.Request.Cookies.Get("auth").Value);
+            int uid = int.Parse(HttpContext.Request.Cookies.Get("loginuser").Value);
             UserInfo userInfo = userBLL.SearchList((u => u.Id == uid)).FirstOrDefault();
             string ip = HttpContext.Request.UserHostAddress;
             string errlog = "0";
@@ -298,6 +298,7 @@ namespace com.zaltania.work.UI
                 {
                     var tids = ids[i];
                     var userObj = userBLL.SearchList((u => u.Id == tids)).FirstOrDefault();
+                    if (userObj.UserName == "admin") continue;
                     userObj.State = -2;
                     userObj.Savetime = DateTime.Now;
                     if (userObj.UserName != "admin" && userBLL.Update(userObj) == 0)

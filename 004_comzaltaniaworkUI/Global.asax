@@ -1,0 +1,1 @@
+<%@ Application Inherits="com.zaltania.work.UI.MvcApplication" Language="C#" %>
