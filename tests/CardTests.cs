@@ -34,8 +34,6 @@ namespace com.zaltania.work.Tests
 
         private static double Balance(int id) => Db.Real("SELECT Balance FROM UserInfoes WHERE Id = $0", id);
 
-        private static long State(string table, int id) => Db.Long($"SELECT State FROM {table} WHERE Id = $0", id);
-
         [Fact]
         public void CardListShowsEachAssignedGameWithItsOrderFormCardsAndUnbindBox()
         {
@@ -114,8 +112,8 @@ namespace com.zaltania.work.Tests
             int myLog = Db.Insert("LogInfoes", ("GameId", 1), ("UserId", id), ("CardId", mine));
             int theirLog = Db.Insert("LogInfoes", ("GameId", 1), ("UserId", other), ("CardId", theirs));
             Assert.Equal(0, b.Json("/Card/Del", ("ids", mine.ToString()), ("ids", theirs.ToString())).GetProperty("Code").GetInt32());
-            Assert.Equal((-2L, -2L), (State("CardInfoes", mine), State("LogInfoes", myLog)));
-            Assert.Equal((0L, 0L), (State("CardInfoes", theirs), State("LogInfoes", theirLog)));
+            Assert.Equal((-2L, -2L), (Db.State("CardInfoes", mine), Db.State("LogInfoes", myLog)));
+            Assert.Equal((0L, 0L), (Db.State("CardInfoes", theirs), Db.State("LogInfoes", theirLog)));
         }
 
         [Fact]

@@ -8,8 +8,6 @@ namespace com.zaltania.work.Tests
     {
         private readonly Browser admin = Browser.As();
 
-        private static long State(string table, int id) => Db.Long($"SELECT State FROM {table} WHERE Id = $0", id);
-
         private static int Code(JsonElement r, string name = "code") => r.GetProperty(name).GetInt32();
 
         [Fact]
@@ -23,7 +21,7 @@ namespace com.zaltania.work.Tests
             Assert.Equal(0, Code(admin.Json("/Game/Update", ("id", id.ToString()), ("name", renamed), ("url", "b.example")), "result"));
             Assert.Equal("b.example", Db.Scalar("SELECT Url FROM GameInfoes WHERE Id = $0", id));
             Assert.Equal(0, Code(admin.Json("/Game/Del", ("ids", id.ToString())), "result"));
-            Assert.Equal(-2, State("GameInfoes", id));
+            Assert.Equal(-2, Db.State("GameInfoes", id));
             Assert.DoesNotContain(renamed, admin.Get("/Admin/GameList"));
         }
 
@@ -105,7 +103,7 @@ namespace com.zaltania.work.Tests
             Assert.Equal(0, Code(admin.Json("/Item/Update", ("ids", id.ToString()), ("name", n + "c"), ("price", "3"), ("cnname", "丙"), ("maxvalue", "30"), ("onevalue", "3"))));
             Assert.Equal(3, Db.Real("SELECT Price FROM ItemInfoes WHERE Id = $0", id));
             Assert.Equal(0, Code(admin.Json("/Item/Del", ("ids", id.ToString()))));
-            Assert.Equal(-2, State("ItemInfoes", id));
+            Assert.Equal(-2, Db.State("ItemInfoes", id));
         }
 
         [Fact]
@@ -150,7 +148,7 @@ namespace com.zaltania.work.Tests
             var page = b.Get("/Admin/GoodList");
             Assert.True(page.Contains(user + "own") && !page.Contains(user + "other"));
             Assert.Equal(0, Code(b.Json("/Good/Del", ("ids", mine.ToString()), ("ids", theirs.ToString()))));
-            Assert.Equal((-2L, 0L), (State("GoodInfoes", mine), State("GoodInfoes", theirs)));
+            Assert.Equal((-2L, 0L), (Db.State("GoodInfoes", mine), Db.State("GoodInfoes", theirs)));
         }
 
         [Fact]
@@ -183,7 +181,7 @@ namespace com.zaltania.work.Tests
             {
                 Assert.True(Code(b.Json(path, form), name) == -1, path);
             }
-            Assert.Equal((0L, 0L, 0L, 0L), (State("GameInfoes", game), State("TypeInfoes", type), State("ItemInfoes", item), State("BlackInfoes", black)));
+            Assert.Equal((0L, 0L, 0L, 0L), (Db.State("GameInfoes", game), Db.State("TypeInfoes", type), Db.State("ItemInfoes", item), Db.State("BlackInfoes", black)));
             Assert.Equal(("t", 1.0), ((string)Db.Scalar("SELECT CnName FROM TypeInfoes WHERE Id = $0", type), Db.Real("SELECT Price FROM ItemInfoes WHERE Id = $0", item)));
         }
     }

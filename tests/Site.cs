@@ -62,6 +62,8 @@ namespace com.zaltania.work.Tests
 
         public static long Long(string sql, params object[] args) => Convert.ToInt64(Scalar(sql, args));
 
+        public static long State(string table, int id) => Long($"SELECT State FROM {table} WHERE Id = $0", id);
+
         public static double Real(string sql, params object[] args) => Convert.ToDouble(Scalar(sql, args));
 
         /// <summary>Inserts a row into a table with State 0 and both times, returning its Id.</summary>
