@@ -22,7 +22,7 @@ build() {
 # server on PORT+1; pids, logs and nginx's temp files go to RUN_DIR.
 start_site() {
   local site=$1 port=$2 run=$3 fcgi=$(($2 + 1))
-  mkdir -p "$run" "$site/App_Data"
+  mkdir -p "$run"
   if [ ! -f "$site/App_Data/card.db" ]; then
     sqlite3 "$site/App_Data/card.db" < "$site/App_Data/schema.sql"
   fi

@@ -39,8 +39,9 @@ namespace com.zaltania.work.Tests
         {
             var (b, id) = Buyer("0");
             var name = Make.Name("cl");
-            Make.Assign(admin, id, Game(name));
-            Db.Insert("CardInfoes", ("GameId", Game(name)), ("UserId", id), ("Code", name + "code"), ("TotalTimes", 1), ("UseTimes", 0));
+            int game = Game(name);
+            Make.Assign(admin, id, game);
+            Db.Insert("CardInfoes", ("GameId", game), ("UserId", id), ("Code", name + "code"), ("TotalTimes", 1), ("UseTimes", 0));
             var page = b.Get("/Admin/CardList");
             foreach (var part in new[] { name, "action=\"/Card/Insert\"", "name=\"server\"", name + "code", "action=\"/User/Destroy\"" })
                 Assert.Contains(part, page);
@@ -82,7 +83,7 @@ namespace com.zaltania.work.Tests
         public void AVipPaysLessOnHuyaOnly(string game, double balance)
         {
             var (b, id) = Buyer("100", vip: "2");
-            var name = game ?? GameName(out _);
+            var name = game ?? Make.Name("or");
             Game(name);
             Order(b, name, 1, 1, "{\"server\":\"s1\",\"gift1\":\"1\"}");
             Assert.Equal(balance, Balance(id), 3);
