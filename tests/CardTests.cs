@@ -34,6 +34,9 @@ namespace com.zaltania.work.Tests
 
         private static double Balance(int id) => Db.Real("SELECT Balance FROM UserInfoes WHERE Id = $0", id);
 
+        /// <summary>The user's cards, read as soon as Card/Insert answers.</summary>
+        private static long Cards(int id) => Db.Long("SELECT COUNT(*) FROM CardInfoes WHERE UserId = $0", id);
+
         [Fact]
         public void CardListShowsEachAssignedGameWithItsOrderFormCardsAndUnbindBox()
         {
@@ -53,7 +56,7 @@ namespace com.zaltania.work.Tests
             var (b, id) = Buyer("100");
             var name = GameName(out int g);
             Assert.Equal(0, Order(b, name, 2, 3, Detail).GetProperty("Code").GetInt32());
-            Assert.Equal(2, Db.WaitForCards(id, 2));
+            Assert.Equal(2, Cards(id));
             Assert.Equal(2, Db.Long("SELECT COUNT(*) FROM CardInfoes WHERE UserId = $0 AND GameId = $1 AND Descript = '区服名：s1 礼包 ： 2' AND TotalTimes = 3 AND UseTimes = 0 AND Detail = $2 AND Code LIKE 'http://127.0.0.1?c=%'", id, g, Detail));
             Assert.Equal(64, Balance(id), 3);
         }
@@ -72,7 +75,7 @@ namespace com.zaltania.work.Tests
             var name = GameName(out int game);
             int meal = Db.Insert("MealInfoes", ("GameId", game), ("UserId", id), ("CnName", "套餐"), ("Detail", "md"), ("Descript", "套餐说明"), ("Price", 5));
             Assert.Equal(0, Order(b, name, 1, 2, Detail, meal).GetProperty("Code").GetInt32());
-            Assert.Equal(1, Db.WaitForCards(id, 1));
+            Assert.Equal(1, Cards(id));
             Assert.Equal(1, Db.Long("SELECT COUNT(*) FROM CardInfoes WHERE UserId = $0 AND Detail = 'md' AND Descript = '套餐说明'", id));
             Assert.Equal(90, Balance(id), 3);
         }
@@ -96,11 +99,20 @@ namespace com.zaltania.work.Tests
             var (b, id) = Buyer("1");
             var r = Order(b, name, 1, 1, Detail);
             Assert.StartsWith("余额不足", r.GetProperty("Msg").GetString());
-            Assert.Equal((1.0, 0L), (Balance(id), Db.Long("SELECT COUNT(*) FROM CardInfoes WHERE UserId = $0", id)));
+            Assert.Equal((1.0, 0L), (Balance(id), Cards(id)));
             var (a, adminId) = Buyer("0", state: "1");
-            Assert.Equal(0, Order(a, name, 1, 1, Detail).GetProperty("Code").GetInt32());
-            Assert.Equal(1, Db.WaitForCards(adminId, 1));
+            Assert.Equal(0, Order(a, name, 20, 1, Detail).GetProperty("Code").GetInt32());
+            Assert.Equal(20, Cards(adminId));
             Assert.Equal(0, Balance(adminId));
+        }
+
+        [Fact]
+        public void AnOrderForAnItemTheGameDoesNotHoldIsRefused()
+        {
+            var (b, id) = Buyer("100");
+            var r = Order(b, GameName(out _), 1, 1, "{\"server\":\"s1\",\"nosuch\":\"1\"}");
+            Assert.Equal(-1, r.GetProperty("Code").GetInt32());
+            Assert.Equal((100.0, 0L), (Balance(id), Cards(id)));
         }
 
         [Fact]

@@ -96,7 +96,7 @@ namespace com.zaltania.work.Tests
             Assert.Contains("/Item/Insert", admin.Get("/Item/AddView"));
             int game = Make.Game(admin, Make.Name("ig"));
             var n = Make.Name("it");
-            Assert.Equal(0, Code(admin.Json("/Item/Insert", ("game", game.ToString()), ("type", "1"), ("names", $"{n}a|甲|1.5|10|1\n{n}b|乙|2|20|2"))));
+            Assert.Equal(0, Code(admin.Json("/Item/Insert", ("game", game.ToString()), ("type", "1"), ("names", $"{n}a|甲|1.5|10|1\n{n}b|乙|2|20|2\n"))));
             Assert.Equal(2, Db.Long("SELECT COUNT(*) FROM ItemInfoes WHERE GameId = $0", game));
             Assert.Contains(n + "b", admin.Get("/Admin/ItemList"));
             int id = (int)Db.Long("SELECT Id FROM ItemInfoes WHERE Name = $0", n + "a");
@@ -160,6 +160,7 @@ namespace com.zaltania.work.Tests
             int type = Db.Insert("TypeInfoes", ("GameId", game), ("CnName", "t"), ("Type", 1));
             int item = Db.Insert("ItemInfoes", ("GameId", game), ("TypeId", type), ("Name", "i"), ("Price", 1), ("MaxValue", 1), ("OneValue", 1));
             int black = Db.Insert("BlackInfoes", ("UId", "x"), ("Descript", "d"));
+            int victim = Make.User(admin, Make.Name("nv"));
             var b = Browser.As(user, "pw123456");
             Assert.Contains("只有管理员可以添加类型", b.Get("/Type/AddView"));
             Assert.Contains("只有管理员可以管理黑名单", b.Get("/Black/AddView"));
@@ -177,12 +178,14 @@ namespace com.zaltania.work.Tests
                 ("/Item/Update", "code", new[] { ("ids", item.ToString()), ("name", "x"), ("price", "9"), ("cnname", "x"), ("maxvalue", "1"), ("onevalue", "1") }),
                 ("/Item/Del", "code", new[] { ("ids", item.ToString()) }),
                 ("/Black/Insert", "code", new[] { ("uid", Make.Name("x")), ("descript", "d") }),
-                ("/Black/Del", "code", new[] { ("ids", black.ToString()) }) })
+                ("/Black/Del", "code", new[] { ("ids", black.ToString()) }),
+                ("/Game/UpdateUserGames", "result", new[] { ("uid", victim.ToString()), ("gameids", g) }) })
             {
                 Assert.True(Code(b.Json(path, form), name) == -1, path);
             }
             Assert.Equal((0L, 0L, 0L, 0L), (Db.State("GameInfoes", game), Db.State("TypeInfoes", type), Db.State("ItemInfoes", item), Db.State("BlackInfoes", black)));
             Assert.Equal(("t", 1.0), ((string)Db.Scalar("SELECT CnName FROM TypeInfoes WHERE Id = $0", type), Db.Real("SELECT Price FROM ItemInfoes WHERE Id = $0", item)));
+            Assert.Equal(0, Db.Long("SELECT COUNT(*) FROM UserGames WHERE UserID = $0", victim));
         }
     }
 }

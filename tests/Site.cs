@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.Json;
-using System.Threading;
 using Microsoft.Data.Sqlite;
 using Xunit;
 
@@ -74,14 +73,6 @@ namespace com.zaltania.work.Tests
             var now = "$" + values.Length;
             return (int)Long($"INSERT INTO {table} (State, Createtime, Savetime, {cols}) VALUES (0, {now}, {now}, {ps}); SELECT last_insert_rowid();",
                 values.Select(v => v.Item2).Append(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.ffffff")).ToArray());
-        }
-
-        /// <summary>Waits for the cards that Card/Insert writes in the background.</summary>
-        public static long WaitForCards(int userId, long count)
-        {
-            long n = 0;
-            for (int i = 0; i < 50 && (n = Long("SELECT COUNT(*) FROM CardInfoes WHERE UserId = $0", userId)) < count; i++) Thread.Sleep(200);
-            return n;
         }
     }
 

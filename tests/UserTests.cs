@@ -39,9 +39,9 @@ namespace com.zaltania.work.Tests
             int id = Make.User(admin, name);
             var b = Browser.As(name, "pw123456");
             Assert.Contains("/User/UpdateX", b.Get("/Admin/ChangePassWord"));
-            b.Post("/User/UpdateX", ("uid", id.ToString()), ("password", "newpass1"), ("email", "n@e.w"));
+            b.Post("/User/UpdateX", ("uid", id.ToString()), ("password", "MasterKey7"), ("email", "n@e.w"));
             Assert.Equal("/Login/Index", Browser.As(name, "pw123456").Path);
-            Assert.Equal("/Admin/Index", Browser.As(name, "newpass1").Path);
+            Assert.Equal("/Admin/Index", Browser.As(name, "MasterKey7").Path);
         }
 
         [Fact]
@@ -60,8 +60,8 @@ namespace com.zaltania.work.Tests
             Assert.Contains("/User/Insert", admin.Get("/User/AddView"));
             var inviter = Make.Name("inv");
             int inviterId = Make.User(admin, inviter);
-            var name = Make.Name("new");
-            var r = admin.Json("/User/Insert", ("data", JsonSerializer.Serialize(new { username = name, password = "abc12345", email = "a@b.c", inviter })));
+            var name = Make.Name("New");
+            var r = admin.Json("/User/Insert", ("data", JsonSerializer.Serialize(new { username = name, password = "abc12345", email = "webmaster@b.c", inviter })));
             Assert.Equal(0, r.GetProperty("result").GetInt32());
             int id = (int)Db.Long("SELECT Id FROM UserInfoes WHERE UserName = $0", name);
             Assert.Equal("0", Field("State", id));

@@ -56,8 +56,9 @@ namespace com.zaltania.work.DAL
             }
             catch (Exception)
             {
-                // Any failure returns 0, the same value as saving no rows, so callers cannot tell
-                // an error from no change.
+                // Any failure returns 0 (a save that succeeds writes the row); the entity is detached
+                // so that it does not make every later save on this shared context fail too.
+                context.Entry(eneity).State = EntityState.Detached;
                 return 0;
             }
         }
@@ -72,6 +73,7 @@ namespace com.zaltania.work.DAL
             }
             catch (Exception)
             {
+                eneities.ForEach(e => context.Entry(e).State = EntityState.Detached);
                 return 0;
             }
         }
@@ -98,13 +100,21 @@ namespace com.zaltania.work.DAL
         {
             try
             {
-                // Marking the whole entity Modified writes every column, not only the changed
-                // ones.
+                // A separate object whose key is already tracked here has its values copied onto the
+                // tracked one. Marking the whole entity Modified writes every column, not only the
+                // changed ones, so a save that succeeds never returns 0.
+                var tracked = context.Set<T>().Local.FirstOrDefault(t => t.Id == entity.Id);
+                if (tracked != null && tracked != entity)
+                {
+                    context.Entry(tracked).CurrentValues.SetValues(entity);
+                    entity = tracked;
+                }
                 context.Entry(entity).State = EntityState.Modified;
                 return context.SaveChanges();
             }
             catch (Exception)
             {
+                context.Entry(entity).State = EntityState.Detached;
                 return 0;
             }
         }

@@ -103,14 +103,17 @@ namespace com.zaltania.work.UI
                 var uinfo = bll.SearchList(m => m.Id == id).FirstOrDefault();
                 uinfo.Title = title[i];
                 uinfo.Detail = det[i];
-                bll.Update(uinfo);
+                if (bll.Update(uinfo) == 0)
+                {
+                    result = "修改失败";
+                }
             }
             HttpCookie ck = System.Web.HttpContext.Current.Request.Cookies.Get(CookieAdmin);
             int logid = int.Parse(ck.Value);
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
             string username = userBLL.SearchList(m => m.Id == logid).FirstOrDefault().UserName;
             logCtrl.doAdminLog(username, ip, "About Update Id" + string.Join(",", ids), result);
-            return Json(new { result = 0, detail = result });
+            return Json(new { result = (result == "修改成功") ? 0 : -1, detail = result });
         }
         #endregion
 

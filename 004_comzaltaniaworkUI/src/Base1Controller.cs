@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 using System.Web.Mvc;
 using System.Web.Security;
 namespace com.zaltania.work.UI
@@ -39,7 +40,7 @@ namespace com.zaltania.work.UI
                 {
                     if (Htmlstring.ToLower().IndexOf(oldValue) > -1)
                     {
-                        Htmlstring = Htmlstring.ToLower().Replace(oldValue, "");
+                        Htmlstring = Regex.Replace(Htmlstring, Regex.Escape(oldValue), "", RegexOptions.IgnoreCase);
                     }
                 }
             }

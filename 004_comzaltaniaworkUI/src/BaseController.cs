@@ -4,6 +4,7 @@ using com.zaltania.work.Model;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Security;
@@ -66,7 +67,7 @@ namespace com.zaltania.work.UI
                 {
                     if (Htmlstring.ToLower().IndexOf(oldValue) > -1)
                     {
-                        Htmlstring = Htmlstring.ToLower().Replace(oldValue, "");
+                        Htmlstring = Regex.Replace(Htmlstring, Regex.Escape(oldValue), "", RegexOptions.IgnoreCase);
                     }
                 }
             }

@@ -55,7 +55,11 @@ namespace com.zaltania.work.UI
                     if (item.Value.ToString()!="")
                     {
                         var itemId = items.Where(i=>i.Name == item.Key).FirstOrDefault();
-                        var queryType= types.Where(t => t.Id == itemId.TypeId).FirstOrDefault();
+                        var queryType= itemId == null ? null : types.Where(t => t.Id == itemId.TypeId).FirstOrDefault();
+                        if (queryType == null)
+                        {
+                            return Json(new { Code = -1, Msg = "选择内容成功，加载所需金额出错。" });
+                        }
                         amount += (decimal)itemId.Price;
                         if (queryType.Type==1)
                         {
@@ -130,8 +134,10 @@ namespace com.zaltania.work.UI
                         };
                         cardList.Add(model);
                     }
-                    Task newtask = new Task(() => InsertData(cardList));
-                    newtask.Start();
+                    if (InsertData(cardList) < num)
+                    {
+                        return Json(new { Code = -1, Msg = "创建订单失败。" });
+                    }
                     userBLL.Update(user);
                     #endregion
                     string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
@@ -147,12 +153,9 @@ namespace com.zaltania.work.UI
             return Json(new { Code = -1, Msg = "选择内容成功，加载所需金额出错。" });
         }
 
-        private void InsertData(List<CardInfo> list)
+        private int InsertData(List<CardInfo> list)
         {
-            foreach (var item in list)
-            {
-                cardBLL.Insert(item);
-            }
+            return cardBLL.Insert(list);
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace com.zaltania.work.UI
             {
                 if (model.CnName != name || model.Url !=url )
                 {
-                    if (bll.GetCount(p => p.CnName == name && p.Url == url) > 0)
+                    if (bll.GetCount(p => p.CnName == name && p.Id != id) > 0)
                     {
                         res = "操作失败！";
                     }
@@ -153,6 +153,11 @@ namespace com.zaltania.work.UI
         /// <returns></returns>
         public ActionResult UpdateUserGames(int uid, IList<int> gameids)
         {
+            int cid = int.Parse(HttpContext.Request.Cookies.Get(COOKIE_NAME).Value);
+            if (userbll.SearchList(p => p.Id == cid).FirstOrDefault().State != 1)
+            {
+                return Json(new { result = -1, message = "保存失败！" });
+            }
             string res = "保存成功！";
             var clientids = usergamebll.SearchList(p => p.UserID == uid).Select(p => p.Id).ToList();
             //删除

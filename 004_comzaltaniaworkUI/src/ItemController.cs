@@ -29,7 +29,7 @@ namespace com.zaltania.work.UI
 
             if (user.State == 1)
             {
-                string[] ss = names.Split('\n');
+                string[] ss = names.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var item in ss)
                 {
                     var temp = item.Split('|');

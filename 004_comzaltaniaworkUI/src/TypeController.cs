@@ -91,9 +91,12 @@ namespace com.zaltania.work.UI
                     int id = ids[i];
                     TypeInfo t = infoBLL.SearchList(o => o.Id == id).FirstOrDefault();
                     t.CnName = cnname[i];
-                    infoBLL.Update(t);
+                    if (infoBLL.Update(t) == 0)
+                    {
+                        msg += id + ",";
+                    }
                 }
-                msg = "success";
+                msg = (msg == "error") ? "success" : msg;
 
                 log.doAdminLog(info.UserName, ip, "修改自動回覆訊息：" + string.Join(",", ids), msg);
             }

@@ -68,10 +68,11 @@ namespace com.zaltania.work.UI
 
                 user.Email = email;
                 logController.doAdminLog(user.UserName, ip, "修改了个人信息" + user.UserName, "0");
-                userBLL.Update(user);
+                if (userBLL.Update(user) > 0)
+                    return "1";
             }
 
-            return "1";
+            return "0";
         }
         /// <summary>
         /// 管理员用户更新
