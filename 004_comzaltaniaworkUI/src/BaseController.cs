@@ -34,14 +34,13 @@ namespace com.zaltania.work.UI
                 UserInfo userInfo = new UserInfoBLL().SearchList(u => u.Id.ToString() == loginHttpCookie.Value && u.State >= 0).FirstOrDefault();
                 if (userInfo != null)
                 {
-                    string sessionKey = um.GetMD5Hash(userInfo.Id.ToString() + "k;nhowahfktq;wth");
                     if (loginSession == null)
                     {
                         filterContext.Result = LogoutAndToIndex();
                     }
                     else
                     {
-                        if (loginSession.Value != um.GetMD5Hash(userInfo.Id.ToString() + ip + userInfo.Password + sessionKey))
+                        if (loginSession.Value != um.GetSessionHash(userInfo.Id, ip, userInfo.Password))
                         {
                             filterContext.Result = LogoutAndToIndex();
                             return;

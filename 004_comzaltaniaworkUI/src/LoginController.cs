@@ -35,10 +35,8 @@ namespace com.zaltania.work.UI
             }
             UserInfo userInfo = userInfoBLL.SearchList(u => u.Id == id).FirstOrDefault();
             string ip = System.Web.HttpContext.Current.Request.UserHostAddress;
-            //与BaseController的校验方式一致
-            string sessionKey = um.GetMD5Hash(userInfo.Id.ToString() + "k;nhowahfktq;wth");
             Response.Cookies.Add(new HttpCookie("loginuser", userInfo.Id.ToString()));
-            Response.Cookies.Add(new HttpCookie("session", um.GetMD5Hash(userInfo.Id.ToString() + ip + userInfo.Password + sessionKey)));
+            Response.Cookies.Add(new HttpCookie("session", um.GetSessionHash(userInfo.Id, ip, userInfo.Password)));
             return Redirect("/Admin/Index");
         }
     }

@@ -302,7 +302,7 @@ namespace com.zaltania.work.UI
                     if (userObj.UserName == "admin") continue;
                     userObj.State = -2;
                     userObj.Savetime = DateTime.Now;
-                    if (userObj.UserName != "admin" && userBLL.Update(userObj) == 0)
+                    if (userBLL.Update(userObj) == 0)
                     {
                         errlog = errlog + tids.ToString() + "号,";
                     }

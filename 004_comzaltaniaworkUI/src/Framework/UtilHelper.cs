@@ -20,5 +20,12 @@ namespace com.zaltania.work.Framework
                 return sb.ToString();
             }
         }
+
+        //返回登录会话cookie的值：由用户Id、ip、密码MD5与固定密钥得出，登录时写入，BaseController校验
+        public string GetSessionHash(int id, string ip, string password)
+        {
+            string sessionKey = GetMD5Hash(id.ToString() + "k;nhowahfktq;wth");
+            return GetMD5Hash(id.ToString() + ip + password + sessionKey);
+        }
     }
 }
