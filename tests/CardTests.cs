@@ -54,6 +54,7 @@ namespace com.zaltania.work.Tests
         public void AnOrderMakesNumCardsWithType1TextAndType2CountsAndTakesItsPriceTimesNumTimesTimes()
         {
             var (b, id) = Buyer("100");
+            b.Cookie("userId", Buyer("100").Item2);
             var name = GameName(out int g);
             Assert.Equal(0, Order(b, name, 2, 3, Detail).GetProperty("Code").GetInt32());
             Assert.Equal(2, Cards(id));
@@ -120,6 +121,7 @@ namespace com.zaltania.work.Tests
         {
             var (b, id) = Buyer("0");
             var (_, other) = Buyer("0");
+            b.Cookie("userId", other);
             int mine = Db.Insert("CardInfoes", ("GameId", 1), ("UserId", id), ("Code", "m"), ("TotalTimes", 1), ("UseTimes", 0));
             int theirs = Db.Insert("CardInfoes", ("GameId", 1), ("UserId", other), ("Code", "t"), ("TotalTimes", 1), ("UseTimes", 0));
             int myLog = Db.Insert("LogInfoes", ("GameId", 1), ("UserId", id), ("CardId", mine));

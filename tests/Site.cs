@@ -15,10 +15,15 @@ namespace com.zaltania.work.Tests
     public sealed class Browser
     {
         public static readonly string Base = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:18080";
-        private readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
-        {
-            BaseAddress = new Uri(Base)
-        };
+        private readonly CookieContainer jar = new CookieContainer();
+        private readonly HttpClient http;
+
+        public Browser() => http = new HttpClient(new HttpClientHandler { CookieContainer = jar }) { BaseAddress = new Uri(Base) };
+
+        /// <summary>Sets a cookie as any client can, with no sign-in behind it.</summary>
+        public void Cookie(string name, object value) => jar.Add(new Uri(Base), new System.Net.Cookie(name, value.ToString()));
+
+        public static int AdminId => (int)Db.Long("SELECT Id FROM UserInfoes WHERE UserName = 'admin'");
 
         /// <summary>The path of the last page reached, after redirects.</summary>
         public string Path { get; private set; }
