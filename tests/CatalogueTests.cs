@@ -162,7 +162,7 @@ namespace com.zaltania.work.Tests
             int black = Db.Insert("BlackInfoes", ("UId", "x"), ("Descript", "d"));
             int victim = Make.User(admin, Make.Name("nv"));
             var b = Browser.As(user, "pw123456");
-            b.Cookie("adminuserid", Browser.AdminId);
+            b.Cookie("adminuserid", Db.AdminId);
             Assert.Contains("只有管理员可以添加类型", b.Get("/Type/AddView"));
             Assert.Contains("只有管理员可以管理黑名单", b.Get("/Black/AddView"));
             foreach (var screen in new[] { "GameList", "TypeList", "ItemList", "AboutList", "BlackList" })

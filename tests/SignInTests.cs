@@ -47,11 +47,11 @@ namespace com.zaltania.work.Tests
             var name = Make.Name("menu");
             Make.User(Browser.As(), name);
             var b = Browser.As(name, "pw123456");
-            b.Cookie("id", Browser.AdminId);
+            b.Cookie("id", Db.AdminId);
             var page = b.Get("/Admin/Index");
             Assert.Contains("我的账号", page);
             Assert.DoesNotContain("系统管理", page);
-            b.Cookie("loginuser", Browser.AdminId);
+            b.Cookie("loginuser", Db.AdminId);
             b.Get("/Admin/Index");
             Assert.Equal("/Login/Index", b.Path);
         }

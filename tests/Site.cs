@@ -23,8 +23,6 @@ namespace com.zaltania.work.Tests
         /// <summary>Sets a cookie as any client can, with no sign-in behind it.</summary>
         public void Cookie(string name, object value) => jar.Add(new Uri(Base), new System.Net.Cookie(name, value.ToString()));
 
-        public static int AdminId => (int)Db.Long("SELECT Id FROM UserInfoes WHERE UserName = 'admin'");
-
         /// <summary>The path of the last page reached, after redirects.</summary>
         public string Path { get; private set; }
 
@@ -65,6 +63,8 @@ namespace com.zaltania.work.Tests
         }
 
         public static long Long(string sql, params object[] args) => Convert.ToInt64(Scalar(sql, args));
+
+        public static int AdminId => (int)Long("SELECT Id FROM UserInfoes WHERE UserName = 'admin'");
 
         public static long State(string table, int id) => Long($"SELECT State FROM {table} WHERE Id = $0", id);
 

@@ -147,7 +147,7 @@ namespace com.zaltania.work.Tests
         [Fact]
         public void DelSparesAdminAlsoWhenTickedWithOthers()
         {
-            int adminId = Browser.AdminId;
+            int adminId = Db.AdminId;
             int id = Make.User(admin, Make.Name("del"));
             admin.Json("/User/Del", ("ids", adminId.ToString()), ("ids", id.ToString()));
             Assert.Equal("1", Field("State", adminId));
@@ -161,7 +161,7 @@ namespace com.zaltania.work.Tests
             Make.User(admin, name);
             var victim = Make.User(admin, Make.Name("victim"));
             var b = Browser.As(name, "pw123456");
-            b.Cookie("auth", Browser.AdminId);
+            b.Cookie("auth", Db.AdminId);
             Assert.Contains("只有管理员可以管理用户", b.Get("/User/AddView"));
             Assert.Contains("只有管理员可以管理用户", b.Get($"/User/EditView/{victim}"));
             Assert.Contains("此页面仅限管理员访问", b.Get("/Admin/UserList"));
